@@ -1,0 +1,135 @@
+using UnityEngine;
+using System.Collections;
+
+public class Goblin : Character {
+	ThrowFunc2D _throwEngine;
+	MeshRenderer _mesh;
+
+	float _translate;
+	float _timePerWave;
+
+	override public void Init()
+	{
+		base.Init();
+
+		_throwEngine = new ThrowFunc2D();
+		_timePerWave = 0;
+	}
+
+	override public void UpdateFrame()
+	{
+		switch( _state )
+		{
+		case(0): // idle(appear)
+			break;
+		case(1): // move
+			break;
+		case(2): // goes
+			GoneUpdate();
+			break;
+		case(3): // die
+			DieUpdate();
+			break;
+		case(4): // attack
+			break;
+		}
+	}
+
+	override public void Attack()
+	{
+	}
+
+	override public void Die()
+	{
+		// State 3 drives DieUpdate, which moves the body along the throw arc each frame until it
+		// drops below y = -4.
+		_state = 3; // but still appear on scene
+		float dieX = this.gameObject.transform.position.x;
+		float dieY = this.gameObject.transform.position.y;
+
+		float power = Random.Range(40,80) / 100f;
+
+		float angle = Random.Range(30, 70);
+		// Monsters at x > 0 keep an angle of 30 to 69. The rest get 180 minus that angle, which
+		// mirrors the arc to the other side.
+		angle = dieX > 0 ? angle : (90 - angle) * 2 + angle;
+
+		DelayPunchEff(0.25f);
+
+		_throwEngine.SetEvent(RuleThrowEnd, OnThrowEnd);
+		_throwEngine.Throw(dieX, dieY, power, angle);
+
+		DieScale();
+
+		TODState.Instance.GAMEPLAY.AddMoney(Cost);
+
+		PlayAnimation("die");
+	}
+
+	IEnumerable DelayPunchEff(float delayTime)
+	{
+		yield return new WaitForSeconds(delayTime);
+	}
+
+	void OnThrowEnd()
+	{
+		_state = -1; // will be destroyed
+		_timePerWave = 0;
+	}
+
+	bool RuleThrowEnd()
+	{
+		if (this.gameObject.transform.position.y < -4f )
+		{
+			return true;
+		}
+		
+		return false;
+	}
+
+	public void DieUpdate()
+	{
+		_throwEngine.UpdateFrame();
+		this.gameObject.transform.position = _throwEngine.GetLastPos();
+		this.gameObject.transform.Rotate(new Vector3(0, 0, 10));
+	}
+
+	override public void Gone()
+	{
+		_state = 2;
+	}
+
+	public void GoneUpdate()
+	{
+		float endLimit = -4f;
+		float speed = -0.15f;
+		this.gameObject.transform.position += new Vector3 (0, speed, 0);
+
+		SpriteRenderer sprite = this.gameObject.GetComponent<SpriteRenderer> ();
+		// Alpha is multiplied by 0.97 each frame as the sprite slides down at 0.15 per frame,
+		// until y drops below -4.
+		sprite.color = new Color (1, 1, 1, sprite.color.a * 0.97f);
+
+		if (this.gameObject.transform.position.y < endLimit)
+		{
+			_state = -1;
+
+		}
+	}
+
+	public void Init(Vector3 pos)
+	{
+		base.Init ();
+		this.gameObject.transform.position = pos;
+	}
+    public override bool IsAnimatedName(string animName)
+    {
+		return base.IsAnimatedName("orc-" + animName);
+    }
+
+	void DieScale()
+	{
+		LTDescr  lt = LeanTween.scale(this.gameObject, Vector3.one * Random.Range(1.25f, 2.5f), Random.Range(0.15f, 0.25f));
+		lt.setEase(LeanTweenType.linear);
+	}
+}

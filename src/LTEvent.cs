@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Pairs an integer event id with an untyped payload; receivers must cast data back themselves.
+/// </summary>
+public class LTEvent
+{
+	public int id;
+	public object data;
+	
+	public LTEvent(int id, object data){
+		this.id = id;
+		this.data = data;
+	}
+}
