@@ -72,7 +72,7 @@ public class PoolManager : MonoBehaviour {
 			// pooling on dereferences null.
 			if (pool <= (int) PoolManager.PoolType.PoolSexyPrincess) {
 				_Pools[pool] = new TODPool();
-				_Pools[pool].InitPool(GameObjectInPool[i].ObjectInPool, GameObjectInPool[i].NumberObjectInPool, (PoolManager.PoolType) pool);
+				_Pools[pool].InitPool(GameObjectInPool[i].ObjectInPool, GameObjectInPool[i].NumberObjectInPool, pool);
 			}
 			else _Pools[pool] = null;
 		}	
