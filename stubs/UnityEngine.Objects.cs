@@ -9,8 +9,19 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		private string _name;
 		internal bool destroyed;
+
+		/// <summary>A component's name is its object's.</summary>
+		public string name {
+			get { return this is Component c && c.go != null ? c.go.name : _name; }
+			set {
+				if (this is Component c && c.go != null)
+					c.go.name = value;
+				else
+					_name = value;
+			}
+		}
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -173,7 +184,12 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Vector3 eulerAngles;
+		private Vector3 _eulerAngles;
+
+		public Vector3 eulerAngles {
+			get { return _eulerAngles; }
+			set { _eulerAngles = new Vector3((value.x % 360 + 360) % 360, (value.y % 360 + 360) % 360, (value.z % 360 + 360) % 360); }
+		}
 
 		public Vector3 position {
 			get { return _parent == null ? localPosition : _parent.position + localPosition; }
@@ -214,7 +230,7 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 angles)
 		{
-			eulerAngles = new Vector3((eulerAngles.x + angles.x) % 360f, (eulerAngles.y + angles.y) % 360f, (eulerAngles.z + angles.z) % 360f);
+			eulerAngles += angles;
 		}
 
 		public Transform Find(string name)

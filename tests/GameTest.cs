@@ -26,6 +26,7 @@ public abstract class GameTest
 		if (Directory.Exists(DataPath))
 			Directory.Delete(DataPath, true);
 		Engine.Reset();
+		UnityEngine.Random.InitState(1);
 		Scenes.Register();
 		StoreBilling.Pays = false;
 		IAPController.Instance.InitIAPController();
@@ -60,5 +61,44 @@ public abstract class GameTest
 	protected static string Text(string name)
 	{
 		return Find(name).GetComponent<TextMesh>().text;
+	}
+}
+
+/// <summary>A round in play-scene, as example/ builds it.</summary>
+public abstract class PlayTest : GameTest
+{
+	protected static StateGamePlay Play { get { return TODState.Instance.GAMEPLAY; } }
+
+	protected static void StartRound(int hero = 0)
+	{
+		SaveManager.Load();
+		SaveManager.selectedCharacter = hero;
+		SaveManager.Save();
+		Load("play-scene");
+		Wait(0.1f);
+	}
+
+	/// <summary>The standing monsters at the bottom of the stacks.</summary>
+	protected static Character[] Bottom()
+	{
+		Character[] standing = Engine.Objects().Select(o => o.GetComponent<Character>()).Where(c => c != null && c.STATE == 0).ToArray();
+		float low = standing.Min(c => c.transform.position.y);
+		return standing.Where(c => c.transform.position.y < low + 0.1f).ToArray();
+	}
+
+	/// <summary>Taps the side whose bottom monster is no princess nor farmer and lets the stacks settle.</summary>
+	protected static void PunchSafe()
+	{
+		Character safe = Bottom().First(c => !(c is Princess) && !(c is SexyPrincess) && !(c is Farmer));
+		Tap(safe.transform.position.x, 0);
+		Wait(0.25f);
+	}
+
+	protected static T Spawn<T>(GameObject prefab) where T : Character
+	{
+		T monster = UnityEngine.Object.Instantiate(prefab).GetComponent<T>();
+		monster.transform.position = new Vector3(0.4f, -1.5f, 0);
+		monster.Init();
+		return monster;
 	}
 }
