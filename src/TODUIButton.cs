@@ -119,11 +119,11 @@ public class TODUIButton {
 	
 	private Vector3 getRealPosition(float screenWidth, float screenHeight)
 	{
-		Vector3 size = this.getRealSize(screenWidth, screenHeight);
+		Vector3 size = this.getRealSize(screenWidth, screenWidth);
 		
 		Vector3 pos = new Vector3();
 		// Centre minus half the size gives the top-left corner: 50% of 800 with width 160 gives
-		// 400 - 80 = 320.
+		// 400 - 80 = 320. The size is the rect's, both percents of the screen width.
 		pos.x = this.calcRealValue(this._Position_Percent.x,screenWidth) - size.x/2;
 		pos.y = this.calcRealValue(this._Position_Percent.y, screenHeight) - size.y/2;
 		

@@ -85,7 +85,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<Object> Resource(string path)
 		{
-			return _resources.TryGetValue(path, out List<Object> list) ? list : Enumerable.Empty<Object>();
+			return path != null && _resources.TryGetValue(path, out List<Object> list) ? list : Enumerable.Empty<Object>();
 		}
 
 		public static void LoadScene(string name)
