@@ -59,7 +59,6 @@ public class TODButtonState : MonoBehaviour {
 	}
 
 	public void	Init () {
-		_state					=	ButtonState.Buy;
 		_buttonScript			=	gameObject.GetComponent<TODButton>();
 	}
 }
