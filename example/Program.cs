@@ -70,11 +70,11 @@ public static class Program
 		Engine.RunInput();
 	}
 
-	/// <summary>One finger down at the first point, moved over six frames, lifted at the second.</summary>
+	/// <summary>One finger down at the first point, moved over five frames, lifted a step on at the second.</summary>
 	public static void Drag(Vector3 from, Vector3 to)
 	{
 		Engine.QueueTouches(TouchAt(from, TouchPhase.Began));
-		for (int i = 1; i <= 6; i++)
+		for (int i = 1; i < 6; i++)
 			Engine.QueueTouches(TouchAt(from + (to - from) * (i / 6f), TouchPhase.Moved));
 		Engine.QueueTouches(TouchAt(to, TouchPhase.Ended));
 		Engine.RunInput();
@@ -94,6 +94,8 @@ public static class Program
 			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
 			Renderer renderer = go.GetComponent<Renderer>();
 			float alpha = sprite != null ? sprite.color.a : renderer != null ? renderer.material.color.a : 1;
+			if (sprite != null && sprite.sprite != null && sprite.sprite.name != go.name)
+				sb.Append(" sprite " + sprite.sprite.name);
 			if (alpha < 1)
 				sb.Append(" alpha " + F(alpha));
 			if (renderer != null && !renderer.enabled)

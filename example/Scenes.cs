@@ -62,7 +62,7 @@ public static class Scenes
 	{
 		GameObject go = SpriteObj(name, x, y, parent);
 		TODButton button = go.AddComponent<TODButton>();
-		button.ButtonImage = Blank(name + "-normal");
+		button.ButtonImage = Blank(name);
 		button.ButtonImagePressed = Blank(name + "-pressed");
 		return button;
 	}
@@ -300,13 +300,15 @@ public static class Scenes
 	{
 		Camera();
 		Sound();
-		StateSetting setting = Obj("StateSetting", 0, 0).AddComponent<StateSetting>();
-		setting._button[0] = Button("BtnBack", -1.6f, 3.4f).gameObject;
-		setting._button[1] = Button("BtnLogin", 0, 1.5f).gameObject;
-		setting._button[2] = Button("BtnMusic", 0, 0).gameObject;
-		ButtonState(setting._button[2]);
-		setting._button[3] = Button("BtnSound", 0, -1.5f).gameObject;
-		ButtonState(setting._button[3]);
+		GameObject[] buttons = {
+			Button("BtnBack", -1.6f, 3.4f).gameObject,
+			Button("BtnLogin", 0, 1.5f).gameObject,
+			Button("BtnMusic", 0, 0).gameObject,
+			Button("BtnSound", 0, -1.5f).gameObject
+		};
+		ButtonState(buttons[2]);
+		ButtonState(buttons[3]);
+		Obj("StateSetting", 0, 0).AddComponent<StateSetting>()._button = buttons;
 	}
 
 	private static void BuildAbout()

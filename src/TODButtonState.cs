@@ -59,6 +59,7 @@ public class TODButtonState : MonoBehaviour {
 	}
 
 	public void	Init () {
+		_state					=	ButtonState.Buy;
 		_buttonScript			=	gameObject.GetComponent<TODButton>();
 	}
 }
