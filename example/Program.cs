@@ -94,7 +94,7 @@ public static class Program
 			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
 			Renderer renderer = go.GetComponent<Renderer>();
 			float alpha = sprite != null ? sprite.color.a : renderer != null ? renderer.material.color.a : 1;
-			if (sprite != null && sprite.sprite != null && sprite.sprite.name != go.name)
+			if (sprite != null && sprite.sprite != null && sprite.sprite.name != go.name.Replace("(Clone)", ""))
 				sb.Append(" sprite " + sprite.sprite.name);
 			if (alpha < 1)
 				sb.Append(" alpha " + F(alpha));

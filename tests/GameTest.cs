@@ -94,6 +94,18 @@ public abstract class PlayTest : GameTest
 		Wait(0.25f);
 	}
 
+	protected static TODState.GameState State()
+	{
+		return (TODState.GameState)typeof(TODState).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(TODState.Instance);
+	}
+
+	/// <summary>Empties the timer of a running round; the next tick ends it.</summary>
+	protected static void TimeUp()
+	{
+		TimerController.Instance.addTime(-1000);
+		Wait(0.2f);
+	}
+
 	protected static T Spawn<T>(GameObject prefab) where T : Character
 	{
 		T monster = UnityEngine.Object.Instantiate(prefab).GetComponent<T>();

@@ -22,13 +22,8 @@ public class PlayTests : PlayTest
 		Assert.True(bar.localScale.y < full);
 
 		Wait(70);
-		Assert.Equal(TODState.GameState.GAMEOVER, GetState());
+		Assert.Equal(TODState.GameState.GAMEOVER, State());
 		Assert.Equal("3", Text("TextCurrentScore"));
-	}
-
-	private static TODState.GameState GetState()
-	{
-		return (TODState.GameState)typeof(TODState).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(TODState.Instance);
 	}
 
 	[Fact]
