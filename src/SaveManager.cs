@@ -81,6 +81,7 @@ public static class SaveManager {
 				Save();
 				
 				IAPController.Instance.UnlockRemoveAds();
+				OnRemoveAds();
 			}
 		}	
 	}

@@ -357,8 +357,8 @@ public class StateGameOver : MonoBehaviour {
         // The gold is credited at once; the count-up only animates what is already in the balance.
         IAPController.Instance.EarnGold(extraCoin);
         int current_balance = IAPController.Instance.GetGoldBalance();
-        _oldCoin = current_balance;
-        SetCoin(current_balance);
+        _oldCoin = current_balance - extraCoin;
+        SetCoin(_oldCoin);
         _TxtCoinBonus.gameObject.GetComponent<MeshRenderer>().enabled = true;
         _bonusCoin = extraCoin;
         SetCoinBonus(extraCoin);
