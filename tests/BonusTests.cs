@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 
 public class BonusTests : PlayTest
@@ -55,7 +54,6 @@ public class BonusTests : PlayTest
 	[Fact]
 	public void WithNoVideoReadyThereIsNoButtonAndNoGold()
 	{
-		typeof(Advertisement).GetProperty("isInitialized").SetValue(null, false);
 		StartRound();
 		GameOver();
 		Assert.Null(Find("ButtonBonusVideo"));
@@ -69,7 +67,6 @@ public class BonusTests : PlayTest
 	{
 		StringWriter printed = new StringWriter();
 		Console.SetOut(printed);
-		FBController.Instance.FBLogout();
 		StartRound();
 		GameOver();
 		int before = Gold;

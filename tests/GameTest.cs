@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using Facebook.Unity;
 using Soomla;
+using UnityEngine.Advertisements;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -30,6 +32,13 @@ public abstract class GameTest
 		Scenes.Register();
 		StoreBilling.Pays = false;
 		IAPController.Instance.InitIAPController();
+		// A fresh start of the program: the services are not set up yet and nobody is logged in.
+		AdmobController.Instance = new AdmobController();
+		UnityAdsController.Instance = new UnityAdsController();
+		FBController.Instance = new FBController();
+		typeof(FB).GetProperty("IsInitialized").SetValue(null, false);
+		typeof(FB).GetProperty("IsLoggedIn").SetValue(null, false);
+		typeof(Advertisement).GetProperty("isInitialized").SetValue(null, false);
 	}
 
 	protected static void Load(string scene)

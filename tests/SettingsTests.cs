@@ -59,7 +59,6 @@ public class SettingsTests : GameTest
 	[Fact]
 	public void LoginButtonLogsInAndOutAndSwapsItsImage()
 	{
-		FBController.Instance.FBLogout();
 		Load("setting");
 		Assert.Equal("facebook-login", SpriteOf("BtnLogin"));
 		Tap("BtnLogin");
