@@ -68,11 +68,11 @@ public class PlayTests : PlayTest
 
 		thrown.Throw(0, 0, 0.5f, 90);
 		float top = 0;
-		for (int i = 0; i < 200; i++) {
+		for (int i = 0; i < 100; i++) {
 			thrown.UpdateFrame();
-			top = Mathf.Abs(thrown.GetLastPos().y) > 100 ? top : System.Math.Max(top, thrown.GetLastPos().y);
+			top = System.Math.Max(top, thrown.GetLastPos().y);
 		}
-		Assert.True(top > 2.5f && top < 3.5f);
+		Assert.InRange(top, 2.5f, 3.5f);
 		Assert.Equal(0f, thrown.GetLastPos().x, 3);
 		Assert.Equal(1, ends);
 	}
