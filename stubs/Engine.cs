@@ -32,7 +32,6 @@ namespace UnityEngine
 		private static bool _makingAssets;
 		private static string _pendingScene;
 
-		public static int Frame { get; private set; }
 		public static double Now { get; private set; }
 		public static string CurrentScene { get; private set; }
 		public static event Action<string> SceneLoaded;
@@ -54,7 +53,6 @@ namespace UnityEngine
 			_pendingScene = null;
 			CurrentScene = null;
 			SceneLoaded = null;
-			Frame = 0;
 			Now = 0;
 			Input.SetFrame(new Touch[0]);
 			LeanTween.Clear();
@@ -152,7 +150,6 @@ namespace UnityEngine
 			}
 			LeanTween.Update();
 
-			Frame++;
 			Now += Time.deltaTime;
 		}
 

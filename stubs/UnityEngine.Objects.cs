@@ -167,11 +167,6 @@ namespace UnityEngine
 			return go.GetComponent<T>();
 		}
 
-		public T GetComponentInChildren<T>()
-		{
-			return go.GetComponentInChildren<T>();
-		}
-
 		// Called on a copy made by Instantiate, before references are pointed at the copy's parts.
 		internal virtual void OnCloned()
 		{

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public Material material {
 			get { return _material ?? (_material = new Material()); }
-			set { _material = value; }
 		}
 
 		/// <summary>Centred on the object: the sprite's size (1x1 when blank) times the scale.</summary>
