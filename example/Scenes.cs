@@ -75,9 +75,11 @@ public static class Scenes
 		return state;
 	}
 
-	private static void Camera()
+	private static GameObject MainCamera()
 	{
-		Obj("Main Camera", 0, 0, null, -10).AddComponent<Camera>();
+		GameObject camera = Obj("Main Camera", 0, 0, null, -10);
+		camera.AddComponent<Camera>();
+		return camera;
 	}
 
 	private static void Ambient()
@@ -186,7 +188,7 @@ public static class Scenes
 
 	private static void BuildSplash()
 	{
-		Camera();
+		MainCamera();
 		GameObject screen = SpriteObj("SplashScreen", 0, 0);
 		GameObject loading = SpriteObj("Loading", 0, -3);
 		GameObject tips = TextObj("Tips", 0, -2);
@@ -198,7 +200,7 @@ public static class Scenes
 
 	private static void BuildMenu()
 	{
-		Camera();
+		MainCamera();
 		Ambient();
 		Sound();
 		Obj("MenuController", 0, 0).AddComponent<MenuController>();
@@ -216,9 +218,7 @@ public static class Scenes
 
 	private static void BuildPlayScene()
 	{
-		GameObject camera = Obj("Main Camera", 0, 0, null, -10);
-		camera.AddComponent<Camera>();
-		camera.AddComponent<ShakeManager>();
+		MainCamera().AddComponent<ShakeManager>();
 		Ambient();
 		Sound();
 
@@ -273,7 +273,7 @@ public static class Scenes
 
 	private static void BuildShop()
 	{
-		Camera();
+		MainCamera();
 		Sound();
 		TextObj("shop-coin", 0, 3.6f);
 		Button("exit-shop-button", -1.9f, 3.6f);
@@ -298,7 +298,7 @@ public static class Scenes
 
 	private static void BuildSetting()
 	{
-		Camera();
+		MainCamera();
 		Sound();
 		GameObject[] buttons = {
 			Button("BtnBack", -1.6f, 3.4f).gameObject,
@@ -313,7 +313,7 @@ public static class Scenes
 
 	private static void BuildAbout()
 	{
-		Camera();
+		MainCamera();
 		SpriteObj("AboutText", 0, 0);
 	}
 }

@@ -10,24 +10,17 @@ namespace Soomla
 {
 	public interface IStoreAssets
 	{
-		int GetVersion();
-		VirtualCurrency[] GetCurrencies();
 		VirtualCurrencyPack[] GetCurrencyPacks();
 		VirtualGood[] GetGoods();
-		VirtualCategory[] GetCategories();
 		NonConsumableItem[] GetNonConsumableItems();
 	}
 
 	public abstract class VirtualItem
 	{
-		public string Name;
-		public string Description;
 		public string ItemId;
 
 		protected VirtualItem(string name, string description, string itemId)
 		{
-			Name = name;
-			Description = description;
 			ItemId = itemId;
 		}
 	}
@@ -105,13 +98,8 @@ namespace Soomla
 
 	public class VirtualCategory
 	{
-		public string Name;
-		public List<string> GoodItemIds;
-
 		public VirtualCategory(string name, List<string> goodItemIds)
 		{
-			Name = name;
-			GoodItemIds = goodItemIds;
 		}
 	}
 
@@ -120,18 +108,10 @@ namespace Soomla
 		public enum Consumable
 		{
 			NONCONSUMABLE,
-			CONSUMABLE,
 		}
-
-		public string ProductId;
-		public Consumable IsConsumable;
-		public double Price;
 
 		public MarketItem(string productId, Consumable isConsumable, double price)
 		{
-			ProductId = productId;
-			IsConsumable = isConsumable;
-			Price = price;
 		}
 	}
 
@@ -143,16 +123,12 @@ namespace Soomla
 
 	public class PurchaseWithMarket : PurchaseType
 	{
-		public MarketItem MarketItem;
-
 		public PurchaseWithMarket(string productId, double price)
-			: this(new MarketItem(productId, MarketItem.Consumable.CONSUMABLE, price))
 		{
 		}
 
 		public PurchaseWithMarket(MarketItem marketItem)
 		{
-			MarketItem = marketItem;
 		}
 
 		internal override bool Pay(string itemId)

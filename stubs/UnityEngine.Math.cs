@@ -79,11 +79,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
 		}
-
-		public override string ToString()
-		{
-			return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-		}
 	}
 
 	public struct Quaternion

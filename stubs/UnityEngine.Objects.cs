@@ -47,11 +47,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return name;
-		}
-
 		internal Object ShallowCopy()
 		{
 			return (Object)MemberwiseClone();
@@ -65,11 +60,6 @@ namespace UnityEngine
 		public static void DestroyObject(Object obj, float t = 0f)
 		{
 			Engine.Destroy(obj, t);
-		}
-
-		public static Object Instantiate(Object original)
-		{
-			return Engine.Instantiate((GameObject)original);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -91,10 +81,6 @@ namespace UnityEngine
 		internal bool isAsset;
 		internal bool kept;
 		private readonly Transform _transform;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
