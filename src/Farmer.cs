@@ -193,7 +193,7 @@ public class Farmer : Character {
 
 	public void Init(Vector3 pos)
 	{
-		base.Init ();
+		Init ();
 		this.gameObject.transform.position = pos;
 	}
     public override bool IsAnimatedName(string animName)

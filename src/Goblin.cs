@@ -119,7 +119,7 @@ public class Goblin : Character {
 
 	public void Init(Vector3 pos)
 	{
-		base.Init ();
+		Init ();
 		this.gameObject.transform.position = pos;
 	}
     public override bool IsAnimatedName(string animName)

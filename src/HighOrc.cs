@@ -131,7 +131,7 @@ public class HighOrc : Character {
 
 	public void Init(Vector3 pos)
 	{
-		base.Init ();
+		Init ();
 		this.gameObject.transform.position = pos;
 	}
     public override bool IsAnimatedName(string animName)

@@ -134,7 +134,7 @@ public class MiniBoss : Character {
 
 	public void Init(Vector3 pos)
 	{
-		base.Init ();
+		Init ();
 		this.gameObject.transform.position = pos;
 	}
     public override bool IsAnimatedName(string animName)

@@ -120,7 +120,7 @@ public class MoneyPack : Character {
 
 	public void Init(Vector3 pos)
 	{
-		base.Init ();
+		Init ();
 		this.gameObject.transform.position = pos;
 	}
 

@@ -199,7 +199,7 @@ public class Princess : Character
 	}
 	
 	public void Init(Vector3 pos){
-		base.Init();
+		Init();
 		this.gameObject.transform.position = pos;
 	}
 

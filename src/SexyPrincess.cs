@@ -189,7 +189,7 @@ public class SexyPrincess : Character
 	}
 	
 	public void Init(Vector3 pos){
-		base.Init();
+		Init();
 		this.gameObject.transform.position = pos;
 	}
 

@@ -118,8 +118,8 @@ public abstract class PlayTest : GameTest
 	protected static T Spawn<T>(GameObject prefab) where T : Character
 	{
 		T monster = UnityEngine.Object.Instantiate(prefab).GetComponent<T>();
-		monster.transform.position = new Vector3(0.4f, -1.5f, 0);
-		monster.Init();
+		// Placed through the position overload of Init.
+		typeof(T).GetMethod("Init", new[] { typeof(Vector3) }).Invoke(monster, new object[] { new Vector3(0.4f, -1.5f, 0) });
 		return monster;
 	}
 }
