@@ -40,12 +40,11 @@ public class StateGamePlay : MonoBehaviour {
 		_canMultiTouch = multi;
 	}
 	/// <summary>
-	/// The constructor already calls Init, so the field is built, the timer hooked and the combo
-	/// callback registered as soon as an instance is created.
+	/// The engine forbids its calls in a constructor, so the creator calls Init to build the field,
+	/// hook the timer and register the combo callback.
 	/// </summary>
 	public StateGamePlay ()
 	{
-		Init ();
 	}
 	
 	/// <summary>

@@ -38,12 +38,13 @@ public class TODState : MonoBehaviour {
 	}
 	void Start ()
 	{
-		// Saved data is loaded before the gameplay state is built, because the constructor reads
-		// the selected character.
+		// Saved data is loaded before the gameplay state is built, because Init reads the selected
+		// character.
 		SaveManager.Load();
 		_state = GameState.GAMEPLAY;
 		
 		_stateGamePlay = new StateGamePlay();
+		_stateGamePlay.Init();
 		
 		_stateGameOver = GameObject.Find("StateGameOver").GetComponent<StateGameOver>();
 		_stateGameOver.Init();
