@@ -118,9 +118,12 @@ public class TODButton : MonoBehaviour {
 			}
 		}
 		
-		// With no touches left, ownership and the holding flag are cleared so a press cannot stay
-		// stuck.
+		// With no touches left, ownership and the holding flag are cleared and the normal image
+		// comes back, so a press cannot stay stuck.
 		if(Input.touchCount < 1){
+			if(_isHoldingDown){
+				ChangeButtonImage();
+			}
 			_fingerId = -1;
 			_isHoldingDown = false;
 		}

@@ -49,6 +49,10 @@ public class StartTests : GameTest
 		Wait(1.5f);
 		Assert.Equal("menu", Engine.CurrentScene);
 		Wait(2.5f);
+		// A finger that slides off the button before it lifts leaves it unpressed.
+		Program.Drag(Find(button).transform.position, new Vector3(0, -3.6f, 0));
+		Wait(0.1f);
+		Assert.Equal(button, Find(button).GetComponent<SpriteRenderer>().sprite.name);
 		Tap(button);
 		Wait(1.5f);
 		Assert.Equal(scene, Engine.CurrentScene);
