@@ -49,8 +49,10 @@ public class ScrollControl {
 		case ScrollState.Idle:
 			break;
 		case ScrollState.Scroll:
-			// Scroll keeps the speed from the last Translate unchanged until Slide or Init.
+			// Scroll moves by the last Translate once, so a finger held still leaves the list where
+			// it is.
 			this._currentScroll += this._currentSpeed;
+			this._currentSpeed = 0;
 			break;
 		case ScrollState.Slide:
 			this._currentScroll += this._currentSpeed;

@@ -1,3 +1,4 @@
+using System.Linq;
 using Soomla;
 using UnityEngine;
 using Xunit;
@@ -20,11 +21,12 @@ public class ShopTests : GameTest
 		return Find("ShopContent").transform.position.y;
 	}
 
-	// One finger at x 1.5 (off the items), one y a frame: down at the first, moved, lifted at the last.
+	// One finger at x 1.5 (off the items), one y a frame: down at the first, moved (or held where the y
+	// repeats), lifted at the last.
 	private static void Swipe(params float[] ys)
 	{
 		for (int i = 0; i < ys.Length; i++) {
-			TouchPhase phase = i == 0 ? TouchPhase.Began : i == ys.Length - 1 ? TouchPhase.Ended : TouchPhase.Moved;
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i == ys.Length - 1 ? TouchPhase.Ended : ys[i] == ys[i - 1] ? TouchPhase.Stationary : TouchPhase.Moved;
 			Engine.QueueTouches(new Touch { phase = phase, position = Camera.main.WorldToScreenPoint(new Vector3(1.5f, ys[i], 0)) });
 		}
 		Engine.RunInput();
@@ -100,5 +102,14 @@ public class ShopTests : GameTest
 		Assert.Equal(stop, ScrollY(), 1);
 		Wait(1);
 		Assert.Equal(stop, ScrollY(), 1);
+	}
+
+	[Fact]
+	public void AFingerHeldStillHoldsTheList()
+	{
+		Load("shop");
+		Swipe(new[] { -3f }.Concat(Enumerable.Repeat(-2.5f, 30)).ToArray());
+		Wait(1);
+		Assert.Equal(0.5f, ScrollY(), 3);
 	}
 }
