@@ -154,7 +154,7 @@ public class TODUIButton {
 		this._GUIStyle.active = new GUIStyleState();
 		this._GUIStyle.active.background = Resources.Load(this._ImagePressed) as Texture2D;
 		
-		if(this._ImageHover != string.Empty)
+		if(!string.IsNullOrEmpty(this._ImageHover))
 		{
 			this._GUIStyle.hover = new GUIStyleState();
 			this._GUIStyle.hover.background = Resources.Load(this._ImageHover) as Texture2D;
