@@ -21,6 +21,12 @@ public abstract class GameTest
 	static GameTest()
 	{
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+		// The run removes its data folder when it ends, so none is left in the temp folder.
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+		{
+			if (Directory.Exists(DataPath))
+				Directory.Delete(DataPath, true);
+		};
 	}
 
 	protected GameTest()
