@@ -82,7 +82,7 @@ public class Player : MonoBehaviour {
 
 		PlayAnimation("attack_left");
 
-		GameObject tempAttackEffect = (GameObject)Instantiate(AttackEffect);
+		GameObject tempAttackEffect = Instantiate(AttackEffect);
 		tempAttackEffect.transform.position = new Vector3( this.gameObject.transform.position.x, this.gameObject.transform.position.y, this.gameObject.transform.position.z );
 		tempAttackEffect.gameObject.GetComponent<Animator>().SetTrigger("attack_left_eff");
 		SoundManager.Instance.PlayAttackSound (AttackSounds);
@@ -97,7 +97,7 @@ public class Player : MonoBehaviour {
 
 		PlayAnimation("attack_right");
 
-		GameObject tempAttackEffect = (GameObject)Instantiate(AttackEffect);
+		GameObject tempAttackEffect = Instantiate(AttackEffect);
 		tempAttackEffect.transform.position = new Vector3( this.gameObject.transform.position.x, this.gameObject.transform.position.y, this.gameObject.transform.position.z );
 		tempAttackEffect.gameObject.GetComponent<Animator>().SetTrigger("attack_right_eff");
 		SoundManager.Instance.PlayAttackSound (AttackSounds);
@@ -113,7 +113,7 @@ public class Player : MonoBehaviour {
 		GameObject combeEffectObj = null;
 		if (numberCombo >= COMBO_EFF_5_LIMIT_NUMBER) 
 		{
-			combeEffectObj = (GameObject)Instantiate(ComboEffect5);
+			combeEffectObj = Instantiate(ComboEffect5);
 			if (PlayerTypeId == PlayerType.TODHero)
 			{
 				float[] slashRotates = new float[] {30f, 20f, 10f};
@@ -127,7 +127,7 @@ public class Player : MonoBehaviour {
 		}
 		else if (numberCombo >= COMBO_EFF_4_LIMIT_NUMBER) 
 		{
-			combeEffectObj = (GameObject)Instantiate(ComboEffect4);
+			combeEffectObj = Instantiate(ComboEffect4);
 			if (PlayerTypeId == PlayerType.TODHero)
 			{
 				float slashRotate = isLeft ? 40 : -40;
@@ -136,7 +136,7 @@ public class Player : MonoBehaviour {
 		}
 		else if (numberCombo >= COMBO_EFF_3_LIMIT_NUMBER) 
 		{
-			combeEffectObj = (GameObject)Instantiate(ComboEffect3);
+			combeEffectObj = Instantiate(ComboEffect3);
 			if (PlayerTypeId == PlayerType.Zedi)
 			{
 				float slashRotate = isLeft ? 10f : -10f;
@@ -146,11 +146,11 @@ public class Player : MonoBehaviour {
 		}
 		else if (numberCombo >= COMBO_EFF_2_LIMIT_NUMBER) 
 		{
-			combeEffectObj = (GameObject)Instantiate(ComboEffect2);
+			combeEffectObj = Instantiate(ComboEffect2);
 		}
 		else if (numberCombo >= COMBO_EFF_1_LIMIT_NUMBER) 
 		{
-			combeEffectObj = (GameObject)Instantiate(ComboEffect1);
+			combeEffectObj = Instantiate(ComboEffect1);
 		}
 
 

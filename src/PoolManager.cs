@@ -35,7 +35,7 @@ public class PoolManager : MonoBehaviour {
 		if (USE_POOL){
 			obj = _Pools[(int)poolType].GetObjectInFool();
 		}
-		else obj = (GameObject) Instantiate(GameObjectInPool[(int)poolType].ObjectInPool);
+		else obj = Instantiate(GameObjectInPool[(int)poolType].ObjectInPool);
 	return obj;		
 	}	
 	public void GetBackObjectIntoPool(GameObject gameObject, PoolManager.PoolType poolType){

@@ -81,7 +81,7 @@ public class SexyPrincess : Character
 
 	public void DieUpdate(){
 		_throwEngine.UpdateFrame();
-		this.gameObject.transform.position = (Vector3)_throwEngine.GetLastPos();
+		this.gameObject.transform.position = _throwEngine.GetLastPos();
 		this.gameObject.transform.Rotate(new Vector3(0, 0, 10));
 	}
 	

@@ -488,22 +488,22 @@ public class StateGamePlay : MonoBehaviour {
 		GameObject go = null;
 		switch(type) {
 		case ObjectType.Goblin:
-			go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.Orc);
+			go = GameObject.Instantiate(EnemyGenerate.Instance.Orc);
 			break;
 		case ObjectType.Princess:
-			go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.Princess);
+			go = GameObject.Instantiate(EnemyGenerate.Instance.Princess);
 			break;
 		case ObjectType.Farmer:
-			go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.Farmer);
+			go = GameObject.Instantiate(EnemyGenerate.Instance.Farmer);
 			break;
 		case ObjectType.HighOrc:
-			go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.HighOrc);
+			go = GameObject.Instantiate(EnemyGenerate.Instance.HighOrc);
 			break;
 		case ObjectType.MoneyPack:
-			go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.MoneyPack);
+			go = GameObject.Instantiate(EnemyGenerate.Instance.MoneyPack);
 			break;
 		case ObjectType.SexyPrincess:
-			go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.SexyPrincess);
+			go = GameObject.Instantiate(EnemyGenerate.Instance.SexyPrincess);
 			break;
 		}
 		
@@ -534,7 +534,7 @@ public class StateGamePlay : MonoBehaviour {
 	/// </summary>
 	private void InsertBossObject(Vector3 beginPos) {
 		GameObject go = null;
-		go = (GameObject)GameObject.Instantiate(EnemyGenerate.Instance.MiniBoss);
+		go = GameObject.Instantiate(EnemyGenerate.Instance.MiniBoss);
 		int top = _leftArray.Count - 1;
 		Vector3 pos = _leftArray[top].gameObject.transform.position + 
 			new Vector3(0f,1.24f);
@@ -609,7 +609,7 @@ public class StateGamePlay : MonoBehaviour {
 		TODState.Instance.GAMEOVER.SetState(1);
 	}
 	private void OnComboBreakCallback(int numberCombo) {
-		GameObject ef = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Particles/Combo-Break-Eff"));
+		GameObject ef = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Particles/Combo-Break-Eff"));
 		ef.transform.position = new Vector3(_comboManager.transform.position.x, _comboManager.transform.position.y, ef.transform.position.z);
 		ef.GetComponent<ParticleSystem> ().Play(true);
 		Object.DestroyObject (ef, ef.GetComponent<ParticleSystem> ().duration + .1f);
@@ -639,22 +639,22 @@ public class StateGamePlay : MonoBehaviour {
 		Player.PlayerType selectedCharacter = (Player.PlayerType)SaveManager.selectedCharacter;
 		switch(selectedCharacter) {
 		case Player.PlayerType.TODBoy:
-			player = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/TODBoy"));
+			player = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/TODBoy"));
 			break;
 		case Player.PlayerType.SailorMond:
-			player = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/SailorMond"));
+			player = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/SailorMond"));
 			break;
 		case Player.PlayerType.Zedi:
-			player = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/Zedi"));
+			player = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/Zedi"));
 			break;
 		case Player.PlayerType.Kongoku:
-			player = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/Kongoku"));
+			player = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/Kongoku"));
 			break;
 		case Player.PlayerType.MetalMan:
-			player = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/MetalMan"));
+			player = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/MetalMan"));
 			break;
 		case Player.PlayerType.TODHero:
-			player = (GameObject)GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/TODHero"));
+			player = GameObject.Instantiate (Resources.Load<GameObject>("Prefabs/Animations/TODHero"));
 			break;
 		}
 	}

@@ -39,7 +39,7 @@ public class TODPool : MonoBehaviour {
 		_Pool	=	new List<GameObject>(numberObject);
 		for(int i = 0 ; i < numberObject ; ++i)
 		{
-			GameObject go				=	GameObject.Instantiate(objectInPool) as GameObject;
+			GameObject go				=	GameObject.Instantiate(objectInPool);
 			go.transform.position		=	new Vector3(_InitPosition.x,_InitPosition.y,_InitPosition.z);
 			go.SetActive(false);
 			_Pool.Add(go);

@@ -352,7 +352,7 @@ public class TimerController : MonoBehaviour
 
 		// Scale is measured against the 60-second default rather than _MaxTime, so a limit above
 		// 60 draws the bar taller than full.
-		float scale = (float)_CurrentTime / DEFAULT_MAX_TIME;
+		float scale = _CurrentTime / DEFAULT_MAX_TIME;
 
 		//Bar表示を残り時間%分表示
 		Vector3 barScale = new Vector3(TimerBar.transform.localScale.x, scale, TimerBar.transform.localScale.z);
