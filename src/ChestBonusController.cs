@@ -9,11 +9,6 @@ public static class ChestBonusController {
 	private static double TIME_BONUS = 0.5f;
 	
 	public static bool HasChestBonus() {
-		DateTime date1 = new DateTime(2015,10,31,22,41,00);
-		DateTime date2 = DateTime.Now;
-		
-		double h = new TimeSpan(date2.Ticks - date1.Ticks).TotalHours;
-		
 		// A stored 0 makes the elapsed span reach back to year 1, so the bonus is always available
 		// then.
 		long ticks = SaveManager.BonusTicks;

@@ -164,10 +164,6 @@ public class Princess : Character
 		_state = 4; // die
 		_cinematicState = 1;
 		
-		float xPos = this.gameObject.transform.position.x;
-		float yPos = this.gameObject.transform.position.y;
-		 
-		
 		PlayAnimation("die");
 		this.gameObject.transform.localScale = new Vector3(_cinematicScale, _cinematicScale, _cinematicScale);
 		// The target is a random point within one unit of (0, 1), in front of the camera at z =

@@ -13,7 +13,7 @@ public class SplashController : MonoBehaviour
 		_Loading.SetActive (false);
 		
 		// A near-instant fade to 0 hides the splash before the delayed fade-in.
-		LTDescr inv_a = LeanTween.alpha (_SpashScreen, 0, 0.001f);
+		LeanTween.alpha (_SpashScreen, 0, 0.001f);
 		TipsController.Instance.gameObject.SetActive (false);
 		StartCoroutine ("AnimateSpashScreen");
 

@@ -171,7 +171,7 @@ public class StateGamePlay : MonoBehaviour {
 			_frameToMove++;
 			// Below y -0.67 the step shrinks by 10% per frame, so the drop eases in; above it the
 			// step goes back to SPEED (0.12).
-			_translate = GetTopArrayPos().y <= -0.67f ? _translate = _translate * 0.9f:_translate = SPEED;
+			_translate = GetTopArrayPos().y <= -0.67f ? _translate * 0.9f : SPEED;
 			Move(new Vector3(0f,-_translate,0f));
 			if(GetTopArrayPos().y <= OBJECT_BEGIN_Y) {
 				// dis is zero or negative, so this second move pushes the stack back up by the
@@ -533,8 +533,7 @@ public class StateGamePlay : MonoBehaviour {
 	/// lists.
 	/// </summary>
 	private void InsertBossObject(Vector3 beginPos) {
-		GameObject go = null;
-		go = GameObject.Instantiate(EnemyGenerate.Instance.MiniBoss);
+		GameObject go = GameObject.Instantiate(EnemyGenerate.Instance.MiniBoss);
 		int top = _leftArray.Count - 1;
 		Vector3 pos = _leftArray[top].gameObject.transform.position + 
 			new Vector3(0f,1.24f);
@@ -544,7 +543,6 @@ public class StateGamePlay : MonoBehaviour {
 	}
 	
 	private void AddObject(List<Character> array, GameObject obj, Vector3 pos) {
-		Vector3 s = pos;
 		obj.transform.position = pos;
 		obj.GetComponent<Character>().Init();
 		array.Add(obj.GetComponent<Character>());

@@ -133,8 +133,7 @@ public class TODButton : MonoBehaviour {
 		// Z is replaced by the button's own z so a screen point can fall inside the 3D bounds
 		// whatever the camera depth.
 		Vector3 posZ = new Vector3(position.x,position.y,gameObject.transform.position.z);
-		bool retVal = gameObject.GetComponent<Renderer>().bounds.Contains(posZ);
-		return retVal;
+		return gameObject.GetComponent<Renderer>().bounds.Contains(posZ);
 	}
 	
 	void ChangeButtonImage(){

@@ -168,8 +168,7 @@ public class TODUIButton {
 	{
 		Vector3 pos = this.getPosition(screenWidth, screenHeight);
 		Vector3 size = this.getSize(screenWidth, screenWidth);
-		Rect rectRet = new Rect(pos.x, pos.y, size.x, size.y);
-		return rectRet;
+		return new Rect(pos.x, pos.y, size.x, size.y);
 	}
 	
 	/// <summary>

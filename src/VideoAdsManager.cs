@@ -5,8 +5,7 @@ public static class VideoAdsManager
 {
 	public static bool HasVideo()
 	{
-		bool result = UnityAdsController.Instance.HasVideo ();
-		return result;
+		return UnityAdsController.Instance.HasVideo ();
 	}
 
 	/// <summary>
