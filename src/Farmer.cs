@@ -10,7 +10,7 @@ public class Farmer : Character {
 	Vector3 _target;
 
 	/// <summary>
-	/// This state runs only while _state is 4; see PunchUpate.
+	/// This state runs only while _state is 4; see PunchUpdate.
 	/// </summary>
 	int _cinematicState; // 0: idle, 1: scaling, 2: waiting, 3: death
 	float _cinematicScale;
@@ -42,7 +42,7 @@ public class Farmer : Character {
 			DieUpdate();
 			break;
 		case(4): // cinematic
-			PunchUpate();
+			PunchUpdate();
 			break;
 		case(5): // end cinematic
 			break;
@@ -96,7 +96,7 @@ public class Farmer : Character {
 		this.gameObject.transform.Rotate(new Vector3(0, 0, 10));
 	}
 
-	public void PunchUpate()
+	public void PunchUpdate()
 	{
 		switch( _cinematicState )
 		{

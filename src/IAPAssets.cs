@@ -163,7 +163,7 @@ public class IAPAssets : IStoreAssets
 	// Non-consumable items are promoted in the In-Game store and can be purchased real-money
 	// only once for a lifetime.
 	//
-	public static NonConsumableItem NO_ADD_NONCONS = new NonConsumableItem(
+	public static NonConsumableItem NO_ADS_NONCONS = new NonConsumableItem(
 		"No Ads",
 		"No Ads not yet support",
 		"no_ads",
@@ -219,6 +219,6 @@ public class IAPAssets : IStoreAssets
 	/// once.
 	/// </summary>
 	public NonConsumableItem[] GetNonConsumableItems() {
-		return new NonConsumableItem[]{NO_ADD_NONCONS};
+		return new NonConsumableItem[]{NO_ADS_NONCONS};
 	}
 }

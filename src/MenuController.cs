@@ -42,7 +42,7 @@ public class MenuController : MonoBehaviour {
 
 		_BtnPlay = GameObject.Find("BtnPlay");
 		_TxtBestScore = _BtnPlay.transform.FindChild("TxtBestScore").gameObject;
-		_TxtBestScore.GetComponent<TextMesh>().text = SaveManager.bestCore.ToString();
+		_TxtBestScore.GetComponent<TextMesh>().text = SaveManager.bestScore.ToString();
 
 		_BtnAbout = GameObject.Find ("BtnInfo");
 		_BtnSetting = GameObject.Find ("BtnSetting");

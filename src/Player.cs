@@ -110,10 +110,10 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	public GameObject GetComboEffect(int numberCombo, bool isLeft)
 	{
-		GameObject combeEffectObj = null;
+		GameObject comboEffectObj = null;
 		if (numberCombo >= COMBO_EFF_5_LIMIT_NUMBER) 
 		{
-			combeEffectObj = Instantiate(ComboEffect5);
+			comboEffectObj = Instantiate(ComboEffect5);
 			if (PlayerTypeId == PlayerType.TODHero)
 			{
 				float[] slashRotates = new float[] {30f, 20f, 10f};
@@ -122,35 +122,35 @@ public class Player : MonoBehaviour {
 				float slashRotate = slashRotates[Random.Range(0, slashRotates.Length)];
 				slashRotate  = isLeft ? slashRotate : slashRotate * -1;
 
-				combeEffectObj.transform.eulerAngles = new Vector3(0, 0, slashRotate);
+				comboEffectObj.transform.eulerAngles = new Vector3(0, 0, slashRotate);
 			}
 		}
 		else if (numberCombo >= COMBO_EFF_4_LIMIT_NUMBER) 
 		{
-			combeEffectObj = Instantiate(ComboEffect4);
+			comboEffectObj = Instantiate(ComboEffect4);
 			if (PlayerTypeId == PlayerType.TODHero)
 			{
 				float slashRotate = isLeft ? 40 : -40;
-				combeEffectObj.transform.eulerAngles = new Vector3(0, 0, slashRotate);
+				comboEffectObj.transform.eulerAngles = new Vector3(0, 0, slashRotate);
 			}
 		}
 		else if (numberCombo >= COMBO_EFF_3_LIMIT_NUMBER) 
 		{
-			combeEffectObj = Instantiate(ComboEffect3);
+			comboEffectObj = Instantiate(ComboEffect3);
 			if (PlayerTypeId == PlayerType.Zedi)
 			{
 				float slashRotate = isLeft ? 10f : -10f;
 				// This needs the effect 3 prefab to have a child named "Zedi-Slash-Line-Eff-2".
-				combeEffectObj.transform.FindChild("Zedi-Slash-Line-Eff-2").gameObject.GetComponent<ParticleSystem>().startRotation = slashRotate;
+				comboEffectObj.transform.FindChild("Zedi-Slash-Line-Eff-2").gameObject.GetComponent<ParticleSystem>().startRotation = slashRotate;
 			}
 		}
 		else if (numberCombo >= COMBO_EFF_2_LIMIT_NUMBER) 
 		{
-			combeEffectObj = Instantiate(ComboEffect2);
+			comboEffectObj = Instantiate(ComboEffect2);
 		}
 		else if (numberCombo >= COMBO_EFF_1_LIMIT_NUMBER) 
 		{
-			combeEffectObj = Instantiate(ComboEffect1);
+			comboEffectObj = Instantiate(ComboEffect1);
 		}
 
 
@@ -175,10 +175,10 @@ public class Player : MonoBehaviour {
 			// Past combo 540 the index stays at the last colour.
 			index = index >= eff5Colors.Length ? eff5Colors.Length - 1 : index;
 			Color changeComboColor = eff5Colors[index];
-			combeEffectObj.GetComponent<ParticleSystem>().startColor = changeComboColor;
+			comboEffectObj.GetComponent<ParticleSystem>().startColor = changeComboColor;
 		}
 
-		return combeEffectObj;
+		return comboEffectObj;
 	}
 
 	public void PlayAnimation(string trigger)

@@ -33,7 +33,7 @@ public class PoolManager : MonoBehaviour {
 		// Pooling is on by default; when it is off every request instantiates a fresh copy of the
 		// prefab and every return destroys it.
 		if (USE_POOL){
-			obj = _Pools[(int)poolType].GetObjectInFool();
+			obj = _Pools[(int)poolType].GetObjectInPool();
 		}
 		else obj = Instantiate(GameObjectInPool[(int)poolType].ObjectInPool);
 	return obj;		

@@ -40,7 +40,7 @@ public class Princess : Character
 			DieUpdate();
 			break;
 		case 4://die in punch walk 
-			PunchUpate();
+			PunchUpdate();
 			break;
 		case 5://moving
 			break;
@@ -92,7 +92,7 @@ public class Princess : Character
 	}
 	
 	
-	public void PunchUpate(){
+	public void PunchUpdate(){
 		switch (_cinematicState){
 		case 0:
 			break;

@@ -14,7 +14,7 @@ public static class SaveManager {
 
 	//temporary variables
 	private static int saveVersion = 0;
-	public static int bestCore = 0;	 	 
+	public static int bestScore = 0;	 	 
 	public static int bestCombo = 0;	 	 
 	public static int coin = 0;	 	 
 	public static int selectedCharacter = 0;
@@ -51,8 +51,8 @@ public static class SaveManager {
 	//Check High Score
 	public static bool checkHighScore(int newScore){
 		bool ret = false;
-		if(newScore > bestCore){
-			bestCore = newScore;
+		if(newScore > bestScore){
+			bestScore = newScore;
 			ret = true;
 		}
 
@@ -95,7 +95,7 @@ public static class SaveManager {
 		Debug.Log("------- DATA DEFAULT -----");
 		saveVersion = FIRST_VERSION;
 		//game play
-		bestCore = 0;
+		bestScore = 0;
 		bestCombo = 0;
 		//System
 		coin = 0;
@@ -118,7 +118,7 @@ public static class SaveManager {
 		// Lines are read by position, so the order here must match DataToBuffer exactly; a missing
 		// or non-numeric line throws.
 		saveVersion = int.Parse(file[i++]);			
-		bestCore = int.Parse(file[i++]);
+		bestScore = int.Parse(file[i++]);
 		bestCombo = int.Parse(file[i++]);
 		coin = int.Parse(file[i++]);
 		selectedCharacter = int.Parse(file[i++]);
@@ -153,7 +153,7 @@ public static class SaveManager {
 		
 		int i=0;
 		file[i++] = saveVersion.ToString();
-		file[i++] = bestCore.ToString();
+		file[i++] = bestScore.ToString();
 		file[i++] = bestCombo.ToString();
 		file[i++] = coin.ToString();
 		

@@ -40,7 +40,7 @@ public class SexyPrincess : Character
 			DieUpdate();
 			break;
 		case 4://die in punch walk 
-			PunchUpate();
+			PunchUpdate();
 			break;
 		case 5://moving
 			break;
@@ -86,7 +86,7 @@ public class SexyPrincess : Character
 	}
 	
 	
-	public void PunchUpate(){
+	public void PunchUpdate(){
 		switch (_cinematicState){
 		case 0:
 			break;

@@ -65,7 +65,7 @@ public class ShakeManager : MonoBehaviour {
 	/// <summary>
 	/// Shifts the resting point so a running or later shake settles at the moved position.
 	/// </summary>
-	public void Transplate(Vector3 trans){
+	public void Translate(Vector3 trans){
 		_beginPos += trans;
 	}
 }

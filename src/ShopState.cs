@@ -27,7 +27,7 @@ public class ShopState : MonoBehaviour
 	void Start()
 	{
 		Init();
-		LoadFormSave();
+		LoadFromSave();
 		CheckEnableBuy();
 	}
 
@@ -84,7 +84,7 @@ public class ShopState : MonoBehaviour
 		_RemoveAdsTextMesh = GameObject.Find("TabShop").transform.Find("ShopItemIAPChartboost").transform.Find("desc").GetComponent<TextMesh>();
 	}
 
-	private void LoadFormSave()
+	private void LoadFromSave()
 	{
 		SaveManager.Load();
 		// Character 0 is always owned; the others are shown as owned only when IAPController

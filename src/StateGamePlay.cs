@@ -20,7 +20,7 @@ public class StateGamePlay : MonoBehaviour {
 	private List<Character> _leftArray;
 	private List<Character> _rightArray;
 	private float _translate;
-	private float _transplateSpeed;
+	private float _translateSpeed;
 	private PunchDir _punchDir;
 	public int _score = 0;
 	private bool _isBonusMoney;
@@ -230,20 +230,20 @@ public class StateGamePlay : MonoBehaviour {
 	/// A boss shares one GameObject across both lists, so it is moved only in the left pass; moving
 	/// it in the right pass too would double its step.
 	/// </summary>
-	public void Move(Vector3 transplate)
+	public void Move(Vector3 translate)
 	{
 		for(int i = 0; i < _leftArray.Count; i++ ) {
 			Character c = _leftArray[i];
-			c.gameObject.transform.position += transplate;
+			c.gameObject.transform.position += translate;
 			if(c.isBoss()) {
-				c.gameObject.GetComponent<ShakeManager>().Transplate(transplate);
+				c.gameObject.GetComponent<ShakeManager>().Translate(translate);
 			}
 		}
 		for(int i = 0; i < _rightArray.Count; i++ ) {
 			Character c = _rightArray[i];
 			if(!c.isBoss())
 			{
-				c.gameObject.transform.position += transplate;
+				c.gameObject.transform.position += translate;
 			}
 		}
 	}

@@ -46,7 +46,7 @@ public class TODPool : MonoBehaviour {
 		}
 	}
 
-	public GameObject		GetObjectInFool()
+	public GameObject		GetObjectInPool()
 	{
 		GameObject				go = null;
 

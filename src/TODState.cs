@@ -109,7 +109,7 @@ public class TODState : MonoBehaviour {
 			TimerController.Instance.PauseTimer();
 			_stateGameOver.SetScore(_stateGamePlay._score);
 
-			_stateGameOver.SetBestScore(SaveManager.bestCore);
+			_stateGameOver.SetBestScore(SaveManager.bestScore);
 			_stateGameOver.SetBestCombo(SaveManager.bestCombo);
 			_stateGameOver.SetCoin(_stateGamePlay.GetTotalMoney());
 			break;

@@ -80,7 +80,7 @@ public class GameOverTests : PlayTest
 	public void ANewBestScoreIsMarkedAndSaved(int savedBest, bool record)
 	{
 		SaveManager.Load();
-		SaveManager.bestCore = savedBest;
+		SaveManager.bestScore = savedBest;
 		SaveManager.Save();
 		StartRound();
 		PunchSafe();
@@ -91,7 +91,7 @@ public class GameOverTests : PlayTest
 		Assert.True(Find("newHighCombo").GetComponent<SpriteRenderer>().enabled);
 		Assert.Equal("2", Text("TextBestCombo"));
 		SaveManager.Load();
-		Assert.Equal(Math.Max(2, savedBest), SaveManager.bestCore);
+		Assert.Equal(Math.Max(2, savedBest), SaveManager.bestScore);
 		Assert.Equal(2, SaveManager.bestCombo);
 	}
 

@@ -83,7 +83,7 @@ public class SettingsTests : GameTest
 	public void SaveThenLoadGivesBackTheSameValues()
 	{
 		SaveManager.Load();
-		SaveManager.bestCore = 120;
+		SaveManager.bestScore = 120;
 		SaveManager.bestCombo = 45;
 		SaveManager.coin = 3000;
 		SaveManager.selectedCharacter = 2;
@@ -96,7 +96,7 @@ public class SettingsTests : GameTest
 		SaveManager.DataDefault();
 		SaveManager.Load();
 		Assert.Equal(new object[] { 120, 45, 3000, 2, true, false, false, 123456789L },
-			new object[] { SaveManager.bestCore, SaveManager.bestCombo, SaveManager.coin, SaveManager.selectedCharacter,
+			new object[] { SaveManager.bestScore, SaveManager.bestCombo, SaveManager.coin, SaveManager.selectedCharacter,
 				SaveManager.isUnlockAds, SaveManager.isMusicEnable, SaveManager.isSoundEnable, SaveManager.BonusTicks });
 		Assert.Equal(new[] { 1, 0, 1, 0, 0, 0 }, SaveManager._characterState);
 	}

@@ -33,7 +33,7 @@ public class StartTests : GameTest
 	public void TheMenuShowsBestScoreAndGoldAndItsButtonsWaitForTheIntro(string button, string scene)
 	{
 		SaveManager.Load();
-		SaveManager.bestCore = 42;
+		SaveManager.bestScore = 42;
 		SaveManager.Save();
 		IAPController.Instance.EarnGold(300);
 		StringWriter printed = new StringWriter();
