@@ -146,14 +146,14 @@ public class Princess : Character
 
 		float xPos = this.gameObject.transform.position.x;
 		float yPos = this.gameObject.transform.position.y;
-		float time = Random.Range(40, 80)/100.0f;
+		float power = Random.Range(40, 80)/100.0f;
 		float angle = Random.Range(30, 70);
 		// With x <= 0 the angle is mirrored about 90 degrees, e.g. 40 becomes 140, so she flies
 		// toward the centre.
 		float _angle = xPos > 0? angle: (90 - angle)*2 + angle;
 		
 		_throwEngine.SetEvent(RuleThrowEnd, OnThrowEnd);
-		_throwEngine.Throw(xPos, yPos, time, _angle);
+		_throwEngine.Throw(xPos, yPos, power, _angle);
 		this.gameObject.transform.localScale = new Vector3(_cinematicScale, _cinematicScale, _cinematicScale);
 		PlayAnimation("die");
 		
@@ -183,12 +183,12 @@ public class Princess : Character
 		float scrollSpeed = -0.15f;
 		this.gameObject.transform.position += new Vector3(0, scrollSpeed, 0);
 		
-		var temp = this.gameObject.GetComponent<SpriteRenderer>();
+		var sprite = this.gameObject.GetComponent<SpriteRenderer>();
 		// Alpha decays 3% per frame, so after 30 frames about 40% remains.
-		temp.color = new Color(1f, 
+		sprite.color = new Color(1f, 
 								1f, 
 								1f, 
-								temp.color.a*0.97f);
+								sprite.color.a*0.97f);
 		
 		if (this.gameObject.transform.position.y < limitHide)
 			_state = -1;
